@@ -207,9 +207,7 @@ public class CardClass : MonoBehaviour {
 				PlayerManager.pmscript.SetSouvenirValeurSet(p, souvenir);
 				Transform effetRencontre = UIManager.uim.sceneRencontre.transform.Find("set_up_rencontres GFX/Shokunin/EffetRencontre/Coin1/New Sprite");
 				SpriteRenderer spriteRenderer = effetRencontre.GetComponent<SpriteRenderer>();
-				// The reward icon is read from the first selected card, not from c, so it assumes
-				// this encounter is selectedCards[0].
-				spriteRenderer.sprite = GameManager.gm.selectedCards [0].shokuninItem.iconCollection;
+				spriteRenderer.sprite = c.shokuninItem.iconCollection;
 				GameManager.gm.selectedCards.Remove(souvenir);
 			}
 		} else {
@@ -219,7 +217,7 @@ public class CardClass : MonoBehaviour {
 			PlayerManager.pmscript.SetSouvenirValeurSet(p, souvenir);
 			Transform effetRencontre = UIManager.uim.sceneRencontre.transform.Find("set_up_rencontres GFX/Shokunin/EffetRencontre/Coin1/New Sprite");
 			SpriteRenderer spriteRenderer = effetRencontre.GetComponent<SpriteRenderer>();
-			spriteRenderer.sprite = GameManager.gm.selectedCards [0].shokuninItem.iconCollection;
+			spriteRenderer.sprite = c.shokuninItem.iconCollection;
 			GameManager.gm.selectedCards.Remove(souvenir);
 		}
 	}

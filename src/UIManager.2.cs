@@ -19,7 +19,7 @@ public partial class UIManager:MonoBehaviour{
 
             foreach(CardClass carte in player.collection)
             {
-                if(carte.amulet != CardClass.Amulet.NONE)
+                if(carte.amulet != CardClass.Amulet.Default)
                 {
                     compteur++;
                     GameObject amulet = (GameObject)Instantiate(amuletButton, Vector3.zero, Quaternion.identity);
@@ -133,7 +133,7 @@ public partial class UIManager:MonoBehaviour{
 
     public void FortuneAmuletAction(PlayerClass player)
     {
-        int randomDice = GameManager.gm.gamingRoomDice[UnityEngine.Random.Range(0,GameManager.gm.gamingRoomDice.Length-1)];
+        int randomDice = GameManager.gm.gamingRoomDice[UnityEngine.Random.Range(0,GameManager.gm.gamingRoomDice.Length)];
         switch (randomDice)
         {
             case 0:
@@ -236,7 +236,7 @@ public partial class UIManager:MonoBehaviour{
                     itemReference.transform.Find("Image/Text").GetComponent<Text>().text = card.nom;
                     itemReference.SetActive(true);
                 }
-                else if (card.amulet != CardClass.Amulet.NONE)
+                else if (card.amulet != CardClass.Amulet.Default)
                 {
                     GameObject itemReference = Instantiate(itemAmulet, itemAmulet.transform.position, Quaternion.identity);
                     itemReference.transform.SetParent(crossroadsCollectionPanel.transform.Find("Panel_Amulet/Content_Panel"));
@@ -244,7 +244,7 @@ public partial class UIManager:MonoBehaviour{
                     itemReference.transform.Find("Image/Text").GetComponent<Text>().text = card.nom;
                     itemReference.SetActive(true);
                 }
-                else if (card.callygraphy != CardClass.Calligraphy.NONE)
+                else if (card.callygraphy != CardClass.Calligraphy.Default)
                 {
                     GameObject itemReference = Instantiate(itemCalligraphy, itemCalligraphy.transform.position, Quaternion.identity);
                     itemReference.transform.SetParent(crossroadsCollectionPanel.transform.Find("Panel_Calligraphy/Content_Panel"));
