@@ -52,6 +52,10 @@ public class PlayerManager : Photon.MonoBehaviour {
 		foreach (CardClass.Familles f in familles) {
 			nombreParFamille[f] = 0;
 		}
+		// Seules les quatre familles forment des sets : un souvenir légendaire n'en fait partie d'aucun.
+		if (!nombreParFamille.ContainsKey(c.echoppeFamille)) {
+			return;
+		}
 		foreach (CardClass carte in p.collection) {
 			if (carte != c && nombreParFamille.ContainsKey(carte.echoppeFamille)) {
 				nombreParFamille[carte.echoppeFamille]++;

@@ -4,15 +4,14 @@ using System;
 using System.Collections.Generic;
 
 namespace UnityEngine.Purchasing {
-	public enum ProductType { Consumable, NonConsumable, Subscription }
-	public enum PurchaseProcessingResult { Complete, Pending }
-	public enum PurchaseFailureReason { PurchasingUnavailable, PaymentDeclined }
-	public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable }
+	public enum ProductType { NonConsumable }
+	public enum PurchaseProcessingResult { Complete }
+	public enum PurchaseFailureReason { PaymentDeclined }
+	public enum InitializationFailureReason { PurchasingUnavailable }
 
 	public class ProductDefinition {
 		public string id;
 		public string storeSpecificId;
-		public ProductType type;
 	}
 
 	public class Product {
@@ -64,7 +63,7 @@ namespace UnityEngine.Purchasing {
 		public static ConfigurationBuilder Instance(IPurchasingModule module) { return new ConfigurationBuilder(); }
 
 		public ConfigurationBuilder AddProduct(string id, ProductType type) {
-			produits.produits.Add(new Product { definition = new ProductDefinition { id = id, storeSpecificId = id, type = type } });
+			produits.produits.Add(new Product { definition = new ProductDefinition { id = id, storeSpecificId = id } });
 			return this;
 		}
 	}
