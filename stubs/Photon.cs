@@ -5,7 +5,7 @@ using System;
 using System.Reflection;
 using UnityEngine;
 
-public enum PhotonTargets { All, Others, MasterClient }
+public enum PhotonTargets { All, Others }
 
 [AttributeUsage(AttributeTargets.Method)]
 public class PunRPC : Attribute {}
@@ -13,7 +13,7 @@ public class PunRPC : Attribute {}
 public class PhotonView : UnityEngine.MonoBehaviour {
 	/// <summary>Runs the [PunRPC] method of that name on this GameObject when the target includes this client.</summary>
 	public void RPC(string methodName, PhotonTargets target, params object[] parameters) {
-		if (target == PhotonTargets.Others || (target == PhotonTargets.MasterClient && !PhotonNetwork.isMasterClient)) {
+		if (target == PhotonTargets.Others) {
 			return;
 		}
 		foreach (Component c in gameObject.composants) {
