@@ -82,4 +82,51 @@ public class GameManager : Photon.MonoBehaviour {
 			}
 		}
 	}
+
+	[PunRPC]
+	void ChoseCharacter(int id, string nomPersonnage) {
+		CreatePlayerGameObjectOnline(id, nomPersonnage);
+	}
+
+	/// <summary>
+	/// The inn table keeps only the meals whose ids are sent.
+	/// </summary>
+	[PunRPC]
+	void UpdateRepasCards(int[] savedIDs) {
+		savedRepas.RemoveAll(c => !savedIDs.Contains(c.id));
+	}
+
+	[PunRPC]
+	void ResetSavedRepasCards() {
+		foreach (CardClass c in savedRepas) {
+			RemettreCarteEnDessousDeLaPioche(c, repas);
+		}
+		savedRepas.Clear();
+		savedRepas.TrimExcess();
+	}
+
+	/// <summary>
+	/// The turn is over; these files hold no turn order, only the turn timer.
+	/// </summary>
+	[PunRPC]
+	void SendFinDeTourToPlayers() {
+		TimerScript.tm.ResetTurnTimer();
+	}
+
+	[PunRPC]
+	void SetCardsDecks(int[] rencontresIDs, int[] souvenirsIDs, int[] repasIDs, int[] accomplissementsIDs, int[] amuletsIDs) {
+		Ordonner(rencontres, rencontresIDs);
+		Ordonner(souvenirs, souvenirsIDs);
+		Ordonner(repas, repasIDs);
+		Ordonner(accomplissements, accomplissementsIDs);
+		Ordonner(amulets, amuletsIDs);
+	}
+
+	/// <summary>
+	/// The deck takes the order of the ids sent; a card whose id is not sent leaves it.
+	/// </summary>
+	void Ordonner(List<CardClass> pioche, int[] ids) {
+		pioche.RemoveAll(c => !ids.Contains(c.id));
+		pioche.Sort((a, b) => System.Array.IndexOf(ids, a.id).CompareTo(System.Array.IndexOf(ids, b.id)));
+	}
 }

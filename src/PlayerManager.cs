@@ -96,4 +96,29 @@ public class PlayerManager : Photon.MonoBehaviour {
 		}
 		return premier;
 	}
+
+	PlayerClass Joueur(int id) {
+		return players.Find(p => p.GetComponent<PlayerClass>().id == id).GetComponent<PlayerClass>();
+	}
+
+	/// <summary>
+	/// Another client's encounter (Chuubei's extra draw) gets its online follow-up here.
+	/// </summary>
+	[PunRPC]
+	void EffetRencontre_Online(int idPlayer, int idCard, string nom) {
+		CardClass carte = GameManager.gm.rencontres.Find(c => c.id == idCard);
+		carte.EffetRencontreSpecialOnline(Joueur(idPlayer), (CardClass.Rencontres)System.Enum.Parse(typeof(CardClass.Rencontres), nom));
+	}
+
+	[PunRPC]
+	void ValiderFreeItemSasayakko(int idPlayer, string nom) {
+		CardClass carte = GameManager.gm.selectedCards.Find(c => c.nom == nom);
+		AddCardToCollection(Joueur(idPlayer), carte);
+		GameManager.gm.selectedCards.Remove(carte);
+	}
+
+	[PunRPC]
+	void EnvoyerHiroshigePanorama(int idPlayer, string panoramaname) {
+		GameManager.gm.PiocherUnPanorama(Joueur(idPlayer), panoramaname);
+	}
 }

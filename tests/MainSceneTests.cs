@@ -312,4 +312,42 @@ public class MainSceneTests : Jeu {
 		TutorialScriptingScript.tuto.ZoomCamera();
 		Assert.Equal(-6.21f, TutorialScriptingScript.tuto.transform.localPosition.y);
 	}
+
+	// Online, another client's calls: the server has one client here, so they are delivered to All.
+	[Fact]
+	public void Job23_the_players_calls_of_another_client_are_applied() {
+		PhotonView vue = PlayerManager.pmscript.photonView;
+		vue.RPC("EffetRencontre_Online", PhotonTargets.All, 1, Guide(CardClass.Panorama.Montagne).id, "Annaibito");
+		vue.RPC("EnvoyerHiroshigePanorama", PhotonTargets.All, 1, "Panorama Mer");
+		Assert.Equal(new[] { 1, 1, 0 }, new[] { p1.niveauPanoramaMontagne, p1.niveauPanoramaMer, p1.niveauPanoramaRiziere });
+		CardClass manju = gm.PiocherUneCarteAuDessus(gm.souvenirs);
+		vue.RPC("ValiderFreeItemSasayakko", PhotonTargets.All, 2, "Manju");
+		Assert.Contains(manju, p2.collection);
+		Assert.DoesNotContain(manju, gm.selectedCards);
+	}
+
+	[Fact]
+	public void Job23_the_games_calls_of_another_client_are_applied() {
+		PhotonView vue = gm.photonView;
+		vue.RPC("ChoseCharacter", PhotonTargets.All, 3, "Satsuki");
+		Assert.Equal(CharacterClass.CharacterName.Satsuki, Joueur(3).personnage.nom);
+		Assert.Contains(Joueur(3).gameObject, PlayerManager.pmscript.players);
+
+		List<CardClass> table = gm.savedRepas.ToList();
+		vue.RPC("UpdateRepasCards", PhotonTargets.All, new[] { table [0].id, table [2].id });
+		Assert.Equal(new[] { table [0], table [2] }, gm.savedRepas);
+		vue.RPC("ResetSavedRepasCards", PhotonTargets.All);
+		Assert.Empty(gm.savedRepas);
+		Assert.Equal(new[] { table [0], table [2] }, gm.repas.Skip(gm.repas.Count - 2));
+
+		TimerScript.tm.tempsRestant = 5f;
+		vue.RPC("SendFinDeTourToPlayers", PhotonTargets.All);
+		Assert.Equal(TimerScript.tm.dureeTour, TimerScript.tm.tempsRestant);
+
+		List<CardClass> rencontres = gm.rencontres.ToList();
+		int[] ordre = rencontres.Skip(1).Reverse().Select(c => c.id).ToArray();
+		int[] ids(List<CardClass> pioche) => pioche.Select(c => c.id).ToArray();
+		vue.RPC("SetCardsDecks", PhotonTargets.All, ordre, ids(gm.souvenirs), ids(gm.repas), ids(gm.accomplissements), ids(gm.amulets));
+		Assert.Equal(rencontres.Skip(1).Reverse(), gm.rencontres);
+	}
 }
