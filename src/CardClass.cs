@@ -436,6 +436,8 @@ public class CardClass : MonoBehaviour {
 					if (p.personnage.nom == CharacterClass.CharacterName.Kinko ) {
 						PlayerManager.pmscript.AddCoins(p, 1);
 					PlayerManager.pmscript.AddCoins(p, -c.cout);
+					}else if (p.personnage.nom == CharacterClass.CharacterName.Nampo) {
+						p.personnage.Pouvoir_Nampo(p, c);
 					}else {
 						PlayerManager.pmscript.AddCoins(p, -c.cout);
 					}

@@ -95,7 +95,7 @@ public class CharacterClass : MonoBehaviour {
 	}
 
 	private void Pouvoir_Kinko(PlayerClass p) { // A activer pour une station pas une route.
-		if (!GameManager.gm.offlineGame && !p.isIA || p.id == GameManager.gm.yourPlayerIdOnNetwork) {
+		if (GameManager.gm.offlineGame && !p.isIA || p.id == GameManager.gm.yourPlayerIdOnNetwork) {
 			UIManager.uim.SetKinkoPanel();
 		}
 	}
@@ -105,7 +105,7 @@ public class CharacterClass : MonoBehaviour {
 	}
 
 	private void Pouvoir_Satsuki(PlayerClass p) { // A activer pour une station pas une route.
-		if (!GameManager.gm.offlineGame && !p.isIA || p.id == GameManager.gm.yourPlayerIdOnNetwork) {
+		if (GameManager.gm.offlineGame && !p.isIA || p.id == GameManager.gm.yourPlayerIdOnNetwork) {
 			UIManager.uim.SetSatsukiPanel();
 		}
 	}
@@ -176,7 +176,7 @@ public class CharacterClass : MonoBehaviour {
 		}
 	}
 
-	private void Pouvoir_Nampo(PlayerClass p, CardClass c) { // A activer lors du passage sur la case de la station relais ou sur relais dans le costume.
+	public void Pouvoir_Nampo(PlayerClass p, CardClass c) { // A activer lors du passage sur la case de la station relais ou sur relais dans le costume.
 		PlayerManager.pmscript.AddNonCollectionPoints(p, c.cout);
 	}
 

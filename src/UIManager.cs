@@ -541,7 +541,7 @@ public partial class UIManager : MonoBehaviour {
         }
 
         //On enlève tous les highlights sur les repas
-        for (int i = 1; i < GameManager.gm.savedRepas.Count + 1; i++) {
+        for (int i = 1; GameObject.Find ("Table").transform.Find ("PositionRepas"+i); i++) {
 			string nameRepas = GameObject.Find ("Table").transform.Find ("PositionRepas"+i).GetComponent<PositionRepasScript> ().cardLinked.nom;
 
 			GameObject repas = GameObject.Find ("PositionRepas"+i+"/"+nameRepas+"(Clone)" + "/Repas");

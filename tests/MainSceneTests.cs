@@ -72,6 +72,11 @@ public class MainSceneTests : Jeu {
 		udon.EffetRepasRelais(p1, udon);
 		Assert.Equal(7 - 3, p1.piece);
 		Assert.Contains(udon, p1.collection);
+		// Nampo gains the meal's cost in points instead of paying it.
+		Voyageur(p1, "Nampo");
+		CardClass tempura = Carte(gm.savedRepas, "Tempura");
+		tempura.EffetRepasRelais(p1, tempura);
+		Assert.Equal(new[] { p1.personnage.pieces, 2 }, new[] { p1.piece, p1.pointDeVictoire });
 	}
 
 	[Fact]
@@ -85,6 +90,14 @@ public class MainSceneTests : Jeu {
 		Voyageur(p2, "Hiroshige");
 		p2.personnage.PouvoirCallMethod(p2);
 		Assert.False(UIManager.uim.characterPouvoir_Panel.activeSelf);
+		// Online, another human's power opens nothing here.
+		gm.onlineGame = true;
+		p2.isIA = false;
+		foreach (string nom in new[] { "Kinko", "Satsuki" }) {
+			Voyageur(p2, nom);
+			p2.personnage.PouvoirCallMethod(p2);
+			Assert.False(UIManager.uim.characterPouvoir_Panel.activeSelf, nom);
+		}
 	}
 
 	[Fact]
