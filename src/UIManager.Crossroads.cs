@@ -10,7 +10,6 @@ public partial class UIManager:MonoBehaviour{
         PlayerClass player = WhoIsActivePlayer();
         if (player)
         {
-            int compteur = 0;
             foreach (Transform child in myAmulets_Panel.transform.Find("Background_Image/Panel"))
             {
                 if (child.name != "Amulet_Button")
@@ -21,8 +20,7 @@ public partial class UIManager:MonoBehaviour{
             {
                 if(carte.amulet != CardClass.Amulet.Default)
                 {
-                    compteur++;
-                    GameObject amulet = (GameObject)Instantiate(amuletButton, Vector3.zero, Quaternion.identity);
+                    GameObject amulet = Instantiate(amuletButton, Vector3.zero, Quaternion.identity);
                     amulet.transform.SetParent(myAmulets_Panel.transform.Find("Background_Image/Panel"));
                     amulet.transform.localPosition = Vector3.zero;
                     amulet.name = carte.nom;

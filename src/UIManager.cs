@@ -13,7 +13,7 @@ public partial class UIManager : MonoBehaviour {
 
         // The mesh is spawned at the "Mesh" child's position and then parented to it, so the
         // player object must have a child named "Mesh".
-        mesh = (GameObject)Instantiate (p.GetComponent<PlayerClass> ().personnage.prefab, p.transform.Find("Mesh").position, Quaternion.identity);
+        mesh = Instantiate (p.GetComponent<PlayerClass> ().personnage.prefab, p.transform.Find("Mesh").position, Quaternion.identity);
 
 		p.GetComponent<PlayerClass> ().mesh = mesh;
 
@@ -434,10 +434,9 @@ public partial class UIManager : MonoBehaviour {
 
 	public void SelectOffrandeTemple(int num){
 		PlayerClass currentPlayerScript = currentPlayer.GetComponent<PlayerClass>();
-		int nb = num;
 		// An offering is 1 to 3 coins and the player must own at least that many; e.g. 2 coins
 		// allow an offering of 1 or 2 but not 3.
-		if (nb <= 3 && nb >= 1 && currentPlayerScript.piece >= nb) {
+		if (num <= 3 && num >= 1 && currentPlayerScript.piece >= num) {
 			currentPlayerScript.currentOffrandeTemple = num ;
 			// currentOffrandeTemple must be set before EffetTemple runs, since the station effect
 			// reads the chosen amount from the player.
