@@ -4,10 +4,10 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>One test a job of the main scene, started as a click, the engine or a caller does.</summary>
+/// <summary>The main scene's work, each started as a click, the engine or a caller does.</summary>
 public class MainSceneTests : Jeu {
 	[Fact]
-	public void Job01_each_encounter_gives_its_reward() {
+	public void each_encounter_gives_its_reward() {
 		List<CardClass> rencontres = gm.rencontres.ToList();
 		foreach (CardClass c in rencontres) c.EffetRencontre(p1, c.rencontreNom);
 		// Kuge +3 coins, Miko +1 coin and +1 temple, Samurai +3 points, Shokunin's souvenir 1 point.
@@ -22,14 +22,14 @@ public class MainSceneTests : Jeu {
 	}
 
 	[Fact]
-	public void Job02_online_guide_draws_the_panorama_of_its_type() {
+	public void online_guide_draws_the_panorama_of_its_type() {
 		Guide(CardClass.Panorama.Montagne).EffetRencontreSpecialOnline(p1, CardClass.Rencontres.Annaibito);
 		Assert.Equal(1, p1.niveauPanoramaMontagne);
 		Assert.Contains(Carte(gm.panorama, "Panorama Montagne"), p1.collection);
 	}
 
 	[Fact]
-	public void Job03_a_souvenir_is_paid_and_collected_with_its_set_value() {
+	public void a_souvenir_is_paid_and_collected_with_its_set_value() {
 		CardClass eventail = Carte(gm.souvenirs, "Eventail");
 		p1.piece = 3;
 		eventail.AcheterSouvenir(p1, eventail);
@@ -40,7 +40,7 @@ public class MainSceneTests : Jeu {
 	}
 
 	[Fact]
-	public void Job04_the_fifth_sea_panorama_wins_the_achievement() {
+	public void the_fifth_sea_panorama_wins_the_achievement() {
 		p1.stationActuelle = PlateauManager.pm.stations [1];
 		CardClass mer = gm.panorama [0];
 		for (int i = 0; i < 5; i++) mer.EffetPanorama(p1, mer);
@@ -56,7 +56,7 @@ public class MainSceneTests : Jeu {
 	}
 
 	[Fact]
-	public void Job05_hot_spring_points_and_furoshiki_for_a_human_only() {
+	public void hot_spring_points_and_furoshiki_for_a_human_only() {
 		CardClass source = Scenes.Carte("Onsen", CardClass.Categories.SourceChaude);
 		source.valeurVictoire = 3;
 		source.EffetSourceChaude(p1, source);
@@ -67,7 +67,7 @@ public class MainSceneTests : Jeu {
 	}
 
 	[Fact]
-	public void Job06_an_inn_meal_is_paid() {
+	public void an_inn_meal_is_paid() {
 		CardClass udon = Carte(gm.savedRepas, "Udon");
 		udon.EffetRepasRelais(p1, udon);
 		Assert.Equal(7 - 3, p1.piece);
@@ -80,7 +80,7 @@ public class MainSceneTests : Jeu {
 	}
 
 	[Fact]
-	public void Job07_travelers_powers_open_their_panel_for_this_device_only() {
+	public void travelers_powers_open_their_panel_for_this_device_only() {
 		foreach (string nom in new[] { "Hiroshige", "Kinko", "Satsuki", "Hirotada", "Umegae", "ZenEmon" }) {
 			UIManager.uim.CloseCharacterPouvoirPanel();
 			Voyageur(p1, nom);
@@ -101,7 +101,7 @@ public class MainSceneTests : Jeu {
 	}
 
 	[Fact]
-	public void Job07_Chuubei_meets_an_extra_encounter_shown_with_its_own_souvenir() {
+	public void Chuubei_meets_an_extra_encounter_shown_with_its_own_souvenir() {
 		gm.PiocherUneCarteAuDessus(gm.rencontres); // Kuge, drawn earlier, stays first in selectedCards.
 		CardClass shokunin = Carte(gm.rencontres, "Shokunin");
 		gm.RemettreCarteEnDessousDeLaPioche(shokunin, gm.rencontres);
@@ -116,7 +116,7 @@ public class MainSceneTests : Jeu {
 	}
 
 	[Fact]
-	public void Job07_gains_of_Hirotada_Umegae_Daigoro_Gotozaemon() {
+	public void gains_of_Hirotada_Umegae_Daigoro_Gotozaemon() {
 		Voyageur(p1, "Hirotada");
 		int pieces = p1.piece;
 		p1.personnage.PouvoirCallMethod(p1);
@@ -134,7 +134,7 @@ public class MainSceneTests : Jeu {
 	}
 
 	[Fact]
-	public void Job08_Hiroshige_and_the_guide_choose_a_panorama() {
+	public void Hiroshige_and_the_guide_choose_a_panorama() {
 		Voyageur(p1, "Hiroshige");
 		UIManager.uim.SetHiroshigePanel();
 		UIManager.uim.SelectHiroshige("Panorama Riziere");
@@ -151,7 +151,7 @@ public class MainSceneTests : Jeu {
 	}
 
 	[Fact]
-	public void Job09_Satsuki_takes_the_top_meal_for_free() {
+	public void Satsuki_takes_the_top_meal_for_free() {
 		Voyageur(p1, "Satsuki");
 		CardClass soba = gm.repas [0];
 		UIManager.uim.SetSatsukiPanel();
@@ -164,7 +164,7 @@ public class MainSceneTests : Jeu {
 	}
 
 	[Fact]
-	public void Job10_Jirocho_plays_and_Yoshiyasu_keeps_encounter_2() {
+	public void Jirocho_plays_and_Yoshiyasu_keeps_encounter_2() {
 		Voyageur(p1, "Jirocho");
 		gm.gamingRoomDice = new[] { 4 };
 		UIManager.uim.SelectYesJirocho();
@@ -180,7 +180,7 @@ public class MainSceneTests : Jeu {
 	}
 
 	[Fact]
-	public void Job11_ZenEmon_buys_a_souvenir_for_1_coin() {
+	public void ZenEmon_buys_a_souvenir_for_1_coin() {
 		Voyageur(p1, "ZenEmon");
 		for (int i = 0; i < 3; i++) gm.PiocherUneCarteAuDessus(gm.souvenirs);
 		CardClass yukata = gm.selectedCards [1];
@@ -194,7 +194,7 @@ public class MainSceneTests : Jeu {
 	}
 
 	[Fact]
-	public void Job12_a_human_chooses_a_traveler_offline() {
+	public void a_human_chooses_a_traveler_offline() {
 		UIManager.uim.SelectVoyageur(GameObject.Find("ChoixGauche/Nom_Text"));
 		Assert.Equal(CharacterClass.CharacterName.Hiroshige, p1.personnage.nom);
 		Assert.Equal(p1.personnage.pieces, p1.piece);
@@ -210,7 +210,7 @@ public class MainSceneTests : Jeu {
 	}
 
 	[Fact]
-	public void Job12_online_the_player_object_is_made_and_the_nickname_kept() {
+	public void online_the_player_object_is_made_and_the_nickname_kept() {
 		gm.onlineGame = true;
 		gm.yourPlayerIdOnNetwork = 3;
 		PlayerPrefs.SetString("AccountName", "Hana");
@@ -224,7 +224,7 @@ public class MainSceneTests : Jeu {
 	}
 
 	[Fact]
-	public void Job13_a_collection_card_zooms_and_back() {
+	public void a_collection_card_zooms_and_back() {
 		GameObject carte = Scenes.Objet(null, "CollectionCard");
 		UIManager.uim.SelectCollectionCard(carte);
 		Assert.Equal(new Vector3(3f, 3f, 3f), carte.transform.localScale);
@@ -234,7 +234,7 @@ public class MainSceneTests : Jeu {
 	}
 
 	[Fact]
-	public void Job14_an_offering_of_2_goes_to_the_temple() {
+	public void an_offering_of_2_goes_to_the_temple() {
 		p1.stationActuelle = PlateauManager.pm.stations [3];
 		UIManager.uim.SelectOffrandeTemple(2);
 		Assert.Equal(new[] { 7 - 2, 2, 2 }, new[] { p1.piece, p1.offrandeTemple, p1.pointDeVictoire });
@@ -243,7 +243,7 @@ public class MainSceneTests : Jeu {
 	}
 
 	[Fact]
-	public void Job15_an_inn_meal_clicked_once_is_shown_twice_is_eaten() {
+	public void an_inn_meal_clicked_once_is_shown_twice_is_eaten() {
 		GameObject position = GameObject.Find("PositionRepas2");
 		UIManager.uim.SelectRepasRelais(position);
 		Assert.Equal("Tempura", Texte("PositionRepas2/Tempura(Clone)/CanvasNom/NomRepas"));
@@ -259,7 +259,7 @@ public class MainSceneTests : Jeu {
 	}
 
 	[Fact]
-	public void Job16_the_fortune_amulet_is_chosen_and_used() {
+	public void the_fortune_amulet_is_chosen_and_used() {
 		CardClass fortune = Carte(gm.amulets, "Fortune");
 		gm.amulets.Remove(fortune);
 		p1.collection.Add(fortune);
@@ -279,7 +279,7 @@ public class MainSceneTests : Jeu {
 	}
 
 	[Fact]
-	public void Job17_the_crossroads_collection_lists_legendaries_amulets_calligraphies() {
+	public void the_crossroads_collection_lists_legendaries_amulets_calligraphies() {
 		CardClass legendaire = Scenes.Carte("Katana", CardClass.Categories.Echoppe);
 		legendaire.isLegendary = true;
 		CardClass calligraphie = Scenes.Carte("Patience", CardClass.Categories.Echoppe);
@@ -294,7 +294,7 @@ public class MainSceneTests : Jeu {
 	}
 
 	[Fact]
-	public void Job18_texts_follow_the_language() {
+	public void texts_follow_the_language() {
 		Assert.Equal("This meal? Click it again to order it.", Texte("Window_Image/Text"));
 		SmartLocalization.LanguageManager.Instance.ChangeLanguage("fr");
 		Assert.Equal("Ce repas ? Cliquez encore dessus pour le commander.", Texte("Window_Image/Text"));
@@ -303,7 +303,7 @@ public class MainSceneTests : Jeu {
 	}
 
 	[Fact]
-	public void Job19_tutorial_hint_and_camera() {
+	public void tutorial_hint_and_camera() {
 		Image indice = GameObject.Find("Tutorial_Image").GetComponent<Image>();
 		Assert.False(indice.enabled);
 		gm.isTutorial = true;
@@ -328,7 +328,7 @@ public class MainSceneTests : Jeu {
 
 	// Online, another client's calls: the server has one client here, so they are delivered to All.
 	[Fact]
-	public void Job23_the_players_calls_of_another_client_are_applied() {
+	public void the_players_calls_of_another_client_are_applied() {
 		PhotonView vue = PlayerManager.pmscript.photonView;
 		vue.RPC("EffetRencontre_Online", PhotonTargets.All, 1, Guide(CardClass.Panorama.Montagne).id, "Annaibito");
 		vue.RPC("EnvoyerHiroshigePanorama", PhotonTargets.All, 1, "Panorama Mer");
@@ -340,7 +340,7 @@ public class MainSceneTests : Jeu {
 	}
 
 	[Fact]
-	public void Job23_the_games_calls_of_another_client_are_applied() {
+	public void the_games_calls_of_another_client_are_applied() {
 		PhotonView vue = gm.photonView;
 		vue.RPC("ChoseCharacter", PhotonTargets.All, 3, "Satsuki");
 		Assert.Equal(CharacterClass.CharacterName.Satsuki, Joueur(3).personnage.nom);

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>One test a job of the menu scene.</summary>
+/// <summary>The menu scene's work.</summary>
 public class MenuSceneTests {
 	public MenuSceneTests() {
 		SmartLocalization.LanguageManager.Instance.ChangeLanguage("en");
@@ -16,7 +16,7 @@ public class MenuSceneTests {
 	}
 
 	[Fact]
-	public void Job20_lobby_counters_load_connect_join_then_count() {
+	public void lobby_counters_load_connect_join_then_count() {
 		PhotonNetwork.connected = PhotonNetwork.insideLobby = false;
 		PhotonNetwork.countOfPlayers = PhotonNetwork.countOfRooms = 0;
 		GameObject salles = GameObject.Find("RoomsAvailable_Text");
@@ -37,7 +37,7 @@ public class MenuSceneTests {
 	}
 
 	[Fact]
-	public void Job21_inputs_friends_profile_and_avatar() {
+	public void inputs_friends_profile_and_avatar() {
 		Host.Frame();
 		GameObject.Find("Name_InputField").GetComponent<InputField>().text = "Hana";
 		GameObject.Find("Login_Panel").GetComponent<CleanInputfieldsScript>().Erase();
@@ -64,7 +64,7 @@ public class MenuSceneTests {
 	}
 
 	[Fact]
-	public void Job22_the_store_answers_unpaid() {
+	public void the_store_answers_unpaid() {
 		TextWriter console = Console.Out;
 		StringWriter journal = new StringWriter();
 		Console.SetOut(journal);

@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The rules, caps and refusals the jobs rest on.</summary>
+/// <summary>The rules, caps and refusals the game rests on.</summary>
 public class RulesTests : Jeu {
 	[Fact]
 	public void Panorama_caps_mountain_4_rice_3_and_the_achievement_only_on_reaching_the_cap() {
